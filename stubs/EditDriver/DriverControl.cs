@@ -95,8 +95,11 @@ namespace ComSystem.BaseClasses.EditDriver
 				m_api[strKey] = ctrl.Text;
 				return;
 			}
+			// An up-down loads its value, so that its Value and Text agree.
 			string strValue = LoadValue( strKey );
-			if( strValue != null )
+			if( strValue != null && ctrl is NumericUpDown )
+				((NumericUpDown)ctrl).Value = Decimal.Parse( strValue );
+			else if( strValue != null )
 				ctrl.Text = strValue;
 		}
 
