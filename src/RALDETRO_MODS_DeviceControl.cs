@@ -310,6 +310,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
             // copies strAddress into the text box; the dialog clears it on select or cancel.
             SignalFlag = true;
             this.strAddress = EditAddress.Text;
+            // Built again now that strAddress holds the box, so it preselects and Cancel restores it.
+            SignalNameForm = new SignalName(this);
 
             SignalNameForm.ShowDialog();
            
