@@ -17,11 +17,17 @@ namespace RALDETRO_MODS.Tests
 		}
 
 		[Fact]
-		public void NewGUIGivesNullForAnUnknownGroup()
+		public void NewGUIGivesThePageOfTheGroupAndNullForAnUnknownGroup()
 		{
 			DriverProperty property = new DriverProperty();
 			Assert.Null( property.NewGUI( 1, "guiunknown" ) );
 			Assert.Null( property.GetPropertySummary( 1, "[dev,summary]" ) );
+			Assert.Equal( DriverProperty.DRV_INQUIRY_OK, property.InQuiry( 1, "" ) );
+			Assert.IsType<PortSIOControl>( property.NewGUI( 1, "guiportsio" ) );
+			Assert.IsType<RALDETRO_MODS_MachineControl>( property.NewGUI( 1, "guimachinesio" ) );
+			foreach( string strGroup in new[] { "guibitdevice", "guiworddevice", "guidsystemdevice" } )
+				Assert.IsType<RALDETRO_MODS_DeviceControl>( property.NewGUI( 1, strGroup ) );
+			Assert.Equal( DriverProperty.DRV_INQUIRY_NO_DRIVERID, property.InQuiry( 1, "" ) );
 		}
 
 		static RALDETRO_MODS_FuncItem Item( uint uiDevCode, uint uiAddress )
