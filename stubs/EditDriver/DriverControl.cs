@@ -18,7 +18,6 @@ namespace ComSystem.BaseClasses.EditDriver
 
 		public DriverAPI DriverAPIs
 		{
-			get { return m_api; }
 			set { m_api = value; }
 		}
 
