@@ -1,32 +1,10 @@
-using System;
 using ComSystem.BaseClasses.EditDriver;
 using Xunit;
 
 namespace RALDETRO_MODS.Tests
 {
-	public class DeviceControlTests
+	public class DeviceControlTests : DriverTests
 	{
-		ComSystem.Drivers.RALDETRO_MODS.DriverProperty property = new ComSystem.Drivers.RALDETRO_MODS.DriverProperty();
-		DriverAPI api;
-
-		public DeviceControlTests()
-		{
-			api = property.DriverAPIs( 1 );
-		}
-
-		/// <summary>
-		/// Opens an address page as the host does.
-		/// </summary>
-		DeviceControl Open( string strGroup, string strModel, string strAddress )
-		{
-			api["dev,model"] = strModel;
-			api["dev,address"] = strAddress;
-			DeviceControl page = (DeviceControl)property.NewGUI( 1, strGroup );
-			page.ControlInitialize( strGroup, Convert.ToUInt16( strModel ), strAddress );
-			page.DoDataExchange( false );
-			return page;
-		}
-
 		uint Save( DeviceControl page, string strText )
 		{
 			page.ControlGet( "EditAddress" ).Text = strText;
@@ -36,33 +14,33 @@ namespace RALDETRO_MODS.Tests
 		[Fact]
 		public void SavesTheTypedAddressNormalised()
 		{
-			Assert.Equal( 0u, Save( Open( "guiworddevice", "24", null ), "100" ) );
+			Assert.Equal( 0u, Save( OpenAddressPage( "guiworddevice", "24", null ), "100" ) );
 			Assert.Equal( "00100", api["dev,address"] );
-			Assert.Equal( 0u, Save( Open( "guibitdevice", "24", null ), "100,3" ) );
+			Assert.Equal( 0u, Save( OpenAddressPage( "guibitdevice", "24", null ), "100,3" ) );
 			Assert.Equal( "00100,03", api["dev,address"] );
 		}
 
 		[Fact]
 		public void RefusesAnInvalidAddressAndKeepsTheStoredOne()
 		{
-			DeviceControl word = Open( "guiworddevice", "24", "00007" );
+			DeviceControl word = OpenAddressPage( "guiworddevice", "24", "00007" );
 			foreach( string strText in new[] { "", "1a", "65536", "100,16", new string( '1', 33 ) } )
 			{
 				Assert.Equal( uint.MaxValue, Save( word, strText ) );
 				Assert.Equal( "00007", api["dev,address"] );
 			}
-			Assert.Equal( uint.MaxValue, Save( Open( "guibitdevice", "24", "00007,01" ), "100" ) );
-			Assert.Equal( uint.MaxValue, Save( Open( "guidsystemdevice", "24", "00007" ), "5,1" ) );
+			Assert.Equal( uint.MaxValue, Save( OpenAddressPage( "guibitdevice", "24", "00007,01" ), "100" ) );
+			Assert.Equal( uint.MaxValue, Save( OpenAddressPage( "guidsystemdevice", "24", "00007" ), "5,1" ) );
 			Assert.Equal( "00007", api["dev,address"] );
 		}
 
 		[Fact]
 		public void LoadShowsTheStoredAddressOrStoresTheDefault()
 		{
-			Assert.Equal( "00000,00", Open( "guibitdevice", "24", null ).ControlGet( "EditAddress" ).Text );
+			Assert.Equal( "00000,00", OpenAddressPage( "guibitdevice", "24", null ).ControlGet( "EditAddress" ).Text );
 			Assert.Equal( "00000,00", api["dev,address"] );
-			Assert.Equal( "00000", Open( "guidsystemdevice", "24", "5,1" ).ControlGet( "EditAddress" ).Text );
-			Assert.Equal( "00007,01", Open( "guibitdevice", "24", "7,1" ).ControlGet( "EditAddress" ).Text );
+			Assert.Equal( "00000", OpenAddressPage( "guidsystemdevice", "24", "5,1" ).ControlGet( "EditAddress" ).Text );
+			Assert.Equal( "00007,01", OpenAddressPage( "guibitdevice", "24", "7,1" ).ControlGet( "EditAddress" ).Text );
 		}
 
 		[Fact]
@@ -71,9 +49,9 @@ namespace RALDETRO_MODS.Tests
 			using( new TestFiles( "KG.sdf", "C1M.sdf", "SER_003.sdf" ) )
 			{
 				foreach( string strModel in new[] { "24", "40", "56" } )
-					Assert.True( Open( "guiworddevice", strModel, null ).ControlGet( "bnDetails" ).Enabled );
+					Assert.True( OpenAddressPage( "guiworddevice", strModel, null ).ControlGet( "bnDetails" ).Enabled );
 			}
-			Assert.False( Open( "guiworddevice", "24", null ).ControlGet( "bnDetails" ).Enabled );
+			Assert.False( OpenAddressPage( "guiworddevice", "24", null ).ControlGet( "bnDetails" ).Enabled );
 		}
 	}
 }

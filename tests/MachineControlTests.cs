@@ -6,14 +6,10 @@ using Xunit;
 
 namespace RALDETRO_MODS.Tests
 {
-	public class MachineControlTests
+	public class MachineControlTests : DriverTests
 	{
-		ComSystem.Drivers.RALDETRO_MODS.DriverProperty property = new ComSystem.Drivers.RALDETRO_MODS.DriverProperty();
-		DriverAPI api;
-
 		public MachineControlTests()
 		{
-			api = property.DriverAPIs( 1 );
 			api["[node],SlvAddr"] = "1";
 			api["[node],Series"] = "000";
 			api["dev,address"] = "00100";

@@ -5,19 +5,16 @@ using Xunit;
 
 namespace RALDETRO_MODS.Tests
 {
-	public class PortSIOControlTests
+	public class PortSIOControlTests : DriverTests
 	{
 		static readonly string[][] Stored = {
 			new[] { "siotype", "2" }, new[] { "speed", "0096" }, new[] { "length", "1" }, new[] { "parity", "1" },
 			new[] { "stop", "2" }, new[] { "flow", "4" }, new[] { "timeout", "5" }, new[] { "retry", "4" }, new[] { "txwait", "100" } };
 
-		ComSystem.Drivers.RALDETRO_MODS.DriverProperty property = new ComSystem.Drivers.RALDETRO_MODS.DriverProperty();
-		DriverAPI api;
 		DriverControl page;
 
 		public PortSIOControlTests()
 		{
-			api = property.DriverAPIs( 1 );
 			foreach( string[] pair in Stored )
 				api["[sio]," + pair[0]] = pair[1];
 			page = (DriverControl)property.NewGUI( 1, "guiportsio" );

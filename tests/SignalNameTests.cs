@@ -6,17 +6,14 @@ using Xunit;
 
 namespace RALDETRO_MODS.Tests
 {
-	public class SignalNameTests : IDisposable
+	public class SignalNameTests : DriverTests, IDisposable
 	{
-		ComSystem.Drivers.RALDETRO_MODS.DriverProperty property = new ComSystem.Drivers.RALDETRO_MODS.DriverProperty();
-		DriverAPI api;
 		TestFiles files = new TestFiles( "KG.sdf" );
 		Form host = new Form();
 		List<string> captions = new List<string>();
 
 		public SignalNameTests()
 		{
-			api = property.DriverAPIs( 1 );
 			files.Write( "KG.sdf", "[SigData]\n00100\tStart switch\n00200\tStop switch\n00300\tAlarm reset\n[SigDataEnd]\n" +
 				"[SigData]-B\n00100,01\tRunning\n00200\tFault\n[SigDataEnd]-B\n" );
 		}
@@ -32,11 +29,7 @@ namespace RALDETRO_MODS.Tests
 		/// </summary>
 		DeviceControl Open( string strGroup, string strAddress )
 		{
-			api["dev,model"] = "24";
-			api["dev,address"] = strAddress;
-			DeviceControl page = (DeviceControl)property.NewGUI( 1, strGroup );
-			page.ControlInitialize( strGroup, 24, strAddress );
-			page.DoDataExchange( false );
+			DeviceControl page = OpenAddressPage( strGroup, "24", strAddress );
 			host.Controls.Add( page );
 			host.Show();
 			Application.DoEvents();
