@@ -19,8 +19,9 @@ static class Program
 		for( int i = 1; i < args.Length; i++ )
 		{
 			int eq = args[i].IndexOf( '=' );
-			api[args[i].Substring( 0, eq )] = args[i].Substring( eq + 1 );
-			api.SetDefaultProperty( args[i].Substring( 0, eq ), args[i].Substring( eq + 1 ) );
+			string key = args[i].Substring( 0, eq ), value = args[i].Substring( eq + 1 );
+			api[key] = value;
+			api.SetDefaultProperty( key, value );
 		}
 		Console.WriteLine( property.GetPropertyName( DriverID ) );
 		Console.WriteLine( property.GetPropertyMakerName( DriverID ) );

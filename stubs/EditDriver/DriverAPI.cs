@@ -9,6 +9,7 @@
 // An item is { kind (1 bit, 2 word), word high byte, word low byte, bit }.
 using System;
 using System.Collections;
+using System.Globalization;
 
 namespace ComSystem.BaseClasses.EditDriver
 {
@@ -58,25 +59,14 @@ namespace ComSystem.BaseClasses.EditDriver
 			string[] parts = strAddress.Split( ',' );
 			ushort usWord;
 			byte bBit = 0;
-			if( parts.Length > 2 || ( isbit && parts.Length != 2 ) || !IsNumber( parts[0] ) ||
-				!UInt16.TryParse( parts[0], out usWord ) )
+			// NumberStyles.None: digits only, no sign or white space.
+			if( parts.Length > 2 || ( isbit && parts.Length != 2 ) ||
+				!UInt16.TryParse( parts[0], NumberStyles.None, CultureInfo.InvariantCulture, out usWord ) )
 				return 1;
-			if( parts.Length == 2 && ( !IsNumber( parts[1] ) || !Byte.TryParse( parts[1], out bBit ) || bBit > 15 ) )
+			if( parts.Length == 2 && ( !Byte.TryParse( parts[1], NumberStyles.None, CultureInfo.InvariantCulture, out bBit ) || bBit > 15 ) )
 				return 1;
 			item = new byte[] { (byte)( parts.Length == 2 ? 1 : 2 ), (byte)( usWord >> 8 ), (byte)usWord, bBit };
 			return 0;
-		}
-
-		private static bool IsNumber( string strText )
-		{
-			if( strText.Length == 0 )
-				return false;
-			foreach( char c in strText )
-			{
-				if( c < '0' || c > '9' )
-					return false;
-			}
-			return true;
 		}
 
 		/// <summary>

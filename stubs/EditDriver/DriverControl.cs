@@ -96,9 +96,11 @@ namespace ComSystem.BaseClasses.EditDriver
 			}
 			// An up-down loads its value, so that its Value and Text agree.
 			string strValue = LoadValue( strKey );
-			if( strValue != null && ctrl is NumericUpDown )
+			if( strValue == null )
+				return;
+			if( ctrl is NumericUpDown )
 				((NumericUpDown)ctrl).Value = Decimal.Parse( strValue );
-			else if( strValue != null )
+			else
 				ctrl.Text = strValue;
 		}
 
