@@ -12,7 +12,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 	public class PortSIOControl : ComSystem.BaseClasses.EditDriver.PortSIOControl
 	{
 		/// <summary>
-		/// Last accepted values, restored when entered text is too long or out of range on save.
+		/// Last accepted values, restored when entered text is too long, not a number or out of range on save.
 		/// Each is replaced by the control's value after every exchange.
 		/// </summary>
 		private decimal decTimeoutOldVal = 3;	// タイムアウト時間
@@ -152,14 +152,14 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 
 		/// <summary>
 		/// Text of up to 3 characters is parsed. On save, a value outside 1..127 reverts to the
-		/// last accepted value. Longer text always reverts.
+		/// last accepted value. Longer text, or text that is not a number, always reverts.
 		/// </summary>
 		private void SetTimeout( bool bSave )
 		{
 			NumericUpDown ud;
 			ud = (NumericUpDown)ControlGet( "udTimeout" );
-			if( 3 >= ud.Text.Length ){
-				uint uiNum = UInt32.Parse( ud.Text );
+			uint uiNum;
+			if( 3 >= ud.Text.Length && UInt32.TryParse( ud.Text, out uiNum ) ){
 				if( true == bSave && ( 1 > uiNum || 127 < uiNum) ){
 					ud.Text = decTimeoutOldVal.ToString();
 					ud.Value = decTimeoutOldVal;
@@ -178,8 +178,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 		{
 			NumericUpDown ud;
 			ud = (NumericUpDown)ControlGet( "udRetry" );
-			if( 3 >= ud.Text.Length ){
-				uint uiNum = UInt32.Parse( ud.Text );
+			uint uiNum;
+			if( 3 >= ud.Text.Length && UInt32.TryParse( ud.Text, out uiNum ) ){
 				if( true == bSave && ( 0 > uiNum || 255 < uiNum) ){
 					ud.Text = decRetryOldVal.ToString();
 					ud.Value = decRetryOldVal;
@@ -199,8 +199,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 		{
 			NumericUpDown ud;
 			ud = (NumericUpDown)ControlGet( "udTxWait" );
-			if( 5 > ud.Text.Length ){
-				uint uiNum = UInt32.Parse( ud.Text );
+			uint uiNum;
+			if( 5 > ud.Text.Length && UInt32.TryParse( ud.Text, out uiNum ) ){
 				if( true == bSave && ( 0 > uiNum || 5000 < uiNum) ){
 					ud.Text = decTxWaitOldVal.ToString();
 					ud.Value = decTxWaitOldVal;

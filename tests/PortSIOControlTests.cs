@@ -58,9 +58,11 @@ namespace RALDETRO_MODS.Tests
 		}
 
 		[Fact]
-		public void TooLongOrOutOfRangeRevertsToTheLastAcceptedValue()
+		public void TooLongEmptyOrOutOfRangeRevertsToTheLastAcceptedValue()
 		{
 			Save( "128", "256", "5001" );
+			Assert.Equal( new object[] { "5", "4", "100" }, new[] { api["[sio],timeout"], api["[sio],retry"], api["[sio],txwait"] } );
+			Save( "", "-", "" );
 			Assert.Equal( new object[] { "5", "4", "100" }, new[] { api["[sio],timeout"], api["[sio],retry"], api["[sio],txwait"] } );
 			Save( "1270", "2550", "50000" );
 			Assert.Equal( new object[] { "5", "4", "100" }, new[] { api["[sio],timeout"], api["[sio],retry"], api["[sio],txwait"] } );
