@@ -391,11 +391,11 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 			uiPlcModel = 0;
 			try
 			{
-				// Keeps only the low four bits of the stored model. Null or non-numeric text lands
-				// in the catch and leaves 0.
+				// Keeps the stored model whole (bit 3, series bits 4-6, 50ms bit 7); a value past
+				// one byte is saved again from the page. Null or non-numeric text lands in the
+				// catch and leaves 0.
 				uiPlcModel = UInt32.Parse( strDefModel );
-				uiPlcModel &= (uint)(0x0f);
-				if( uiPlcModel > 0x0f || ( uiPlcModel & (uint)0x70 ) >> 4 > 7 )
+				if( uiPlcModel > 0xff || ( uiPlcModel & (uint)0x70 ) >> 4 > 7 )
 				{
 					SetPlcModel( true );
 					uiPlcModel = UInt32.Parse( DDX_PlcModel( bSave,String.Format( "[node],{0}", "model" ), uiPlcModel.ToString() ) );

@@ -56,6 +56,8 @@ namespace RALDETRO_MODS.Tests
 				Save( page, 1, 5 );
 				Assert.Equal( "152", api["[node],model"] );
 				Assert.Equal( "1", api["[node],HighSpeedTrend"] );
+				Assert.Equal( 0u, page.DoDataExchange( false ) );
+				Assert.Equal( 152u, ((ComSystem.Drivers.RALDETRO_MODS.RALDETRO_MODS_MachineControl)page).uiPlcModel );
 				Save( page, 2, 5 );
 				Assert.Equal( "40", api["[node],model"] );
 				Assert.Equal( "0", api["[node],HighSpeedTrend"] );
