@@ -16,10 +16,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 				// Entries with the same device code are ordered by address, lowest first.
 				return (int)(((RALDETRO_MODS_FuncItem)x).uiAddress - ((RALDETRO_MODS_FuncItem)y).uiAddress);
 			}else if( ((RALDETRO_MODS_FuncItem)x).uiDevCode == 0x80 || ((RALDETRO_MODS_FuncItem)x).uiDevCode == 0x81 ){
-				// 0xffffffff is -1 wrapped as uint, so this matches a code exactly one above or
-				// below. Such a pair sorts ascending: x=0x81, y=0x80 gives 1.
-				if( ((RALDETRO_MODS_FuncItem)x).uiDevCode - ((RALDETRO_MODS_FuncItem)y).uiDevCode == 1 ||
-					((RALDETRO_MODS_FuncItem)x).uiDevCode - ((RALDETRO_MODS_FuncItem)y).uiDevCode== 0xffffffff ){
+				// The pair 0x80 and 0x81 sorts ascending: x=0x81, y=0x80 gives 1.
+				if( ((RALDETRO_MODS_FuncItem)y).uiDevCode == 0x80 || ((RALDETRO_MODS_FuncItem)y).uiDevCode == 0x81 ){
 					return (int)(((RALDETRO_MODS_FuncItem)x).uiDevCode - ((RALDETRO_MODS_FuncItem)y).uiDevCode);
 				}
 			}else if( ((RALDETRO_MODS_FuncItem)x).uiDevCode == 0 || ((RALDETRO_MODS_FuncItem)x).uiDevCode == 1 ){

@@ -42,11 +42,12 @@ namespace RALDETRO_MODS.Tests
 		public void MyCompareOrdersFuncItems()
 		{
 			ArrayList items = new ArrayList {
-				Item( 3, 0 ), Item( 0x81, 0 ), Item( 0, 0 ), Item( 3, 20 ), Item( 0x80, 0 ), Item( 1, 0 ), Item( 3, 10 ) };
+				Item( 3, 0 ), Item( 0x81, 0 ), Item( 0, 0 ), Item( 3, 20 ), Item( 0x7F, 0 ), Item( 0x80, 0 ), Item( 1, 0 ),
+				Item( 0x82, 0 ), Item( 3, 10 ) };
 			items.Sort( new myCompare() );
 			uint[][] expected = {
-				new uint[] { 0x80, 0 }, new uint[] { 0x81, 0 }, new uint[] { 3, 0 }, new uint[] { 3, 10 },
-				new uint[] { 3, 20 }, new uint[] { 1, 0 }, new uint[] { 0, 0 } };
+				new uint[] { 0x82, 0 }, new uint[] { 0x80, 0 }, new uint[] { 0x81, 0 }, new uint[] { 0x7F, 0 }, new uint[] { 3, 0 },
+				new uint[] { 3, 10 }, new uint[] { 3, 20 }, new uint[] { 1, 0 }, new uint[] { 0, 0 } };
 			for( int i = 0; i < expected.Length; i++ )
 			{
 				Assert.Equal( expected[i][0], ((RALDETRO_MODS_FuncItem)items[i]).uiDevCode );
