@@ -273,9 +273,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
                 }
                 string strHead;
                 while ((strHead = oFile.ReadLine()) != null && strHead != strStartName) ;
-                // Lines are read up to the exact end marker. If the end marker is missing, the
-                // null line throws and the catch below keeps the items read so far.
-                while ((strLine = oFile.ReadLine()) != strEndName)
+                // Lines are read up to the exact end marker, or to the end of a file that lacks it.
+                while ((strLine = oFile.ReadLine()) != null && strLine != strEndName)
                 {
                     if (strLine.Trim().Length == 0)
                     { 
