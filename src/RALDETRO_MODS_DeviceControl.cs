@@ -314,6 +314,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
             SignalNameForm = new SignalName(this);
 
             SignalNameForm.ShowDialog();
+            SignalNameForm.Dispose();
            
         }
        
