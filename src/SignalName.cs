@@ -331,10 +331,14 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         /// <summary>
         /// The first 5 characters of a line are the address. For bits, a comma at index 5 means the
         /// line holds "NNNNN,BB", so 8 characters are taken; otherwise ",00" is appended. Example:
-        /// "01234 Start" gives "01234,00".
+        /// "01234 Start" gives "01234,00". With nothing selected the address stays as it is.
         /// </summary>
         private void lb_SelectedIndexChange(object sender, System.EventArgs e)
         {
+            if (lbSignalName.SelectedItem == null)
+            {
+                return;
+            }
             string longstr = lbSignalName.SelectedItem.ToString();
             string str = longstr.Substring(0, 5);
             if (controls1.BitFlag)

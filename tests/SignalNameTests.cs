@@ -98,6 +98,15 @@ namespace RALDETRO_MODS.Tests
 		}
 
 		[Fact]
+		public void SelectWithAnEmptyListKeepsTheBox()
+		{
+			files.Write( "KG.sdf", "[SigData]\n00100\tStart switch\n[SigDataEnd]\n" );
+			DeviceControl page = Open( "guibitdevice", "00100,01" );
+			Details( page, dialog => Click( dialog, "btSelect" ) );
+			Assert.Equal( "00100,01", page.ControlGet( "EditAddress" ).Text );
+		}
+
+		[Fact]
 		public void SearchFindsCaseInsensitivelyAndWraps()
 		{
 			DeviceControl page = Open( "guiworddevice", "00200" );
