@@ -12,8 +12,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 	public class PortSIOControl : ComSystem.BaseClasses.EditDriver.PortSIOControl
 	{
 		/// <summary>
-		/// Last accepted values, restored when entered text is too long, not a number or out of range on save.
-		/// Each is replaced by the control's value after every exchange.
+		/// Last accepted values, restored when entered text is too long, not a number or out of
+		/// range on save. Each is replaced by the control's value after every exchange.
 		/// </summary>
 		private decimal decTimeoutOldVal = 3;	// タイムアウト時間
 		private decimal decRetryOldVal = 2; // リトライ回数
