@@ -120,7 +120,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         #region Public Methods
         public override void ControlInitialize(string strGroup, ushort usModel, string strAddress)
         {
-            ComboBox combobox1 = (ComboBox)ControlGet("ComboDeviceType");
+            ComboBox comboDeviceType = (ComboBox)ControlGet("ComboDeviceType");
 
             this.usModelSeries = usModel;
 
@@ -131,7 +131,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
             ControlShow("BtnD", false);
             ControlShow("BtnE", false);
             ControlShow("BtnF", false);
-            combobox1.Visible = false;
+            comboDeviceType.Visible = false;
 
             switch (strGroup)
             {
@@ -159,8 +159,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
             ControlShow("BtnD", false);
             ControlShow("BtnE", false);
             ControlShow("BtnF", false);
-            ComboBox combobox1 = (ComboBox)ControlGet("ComboDeviceType");
-            combobox1.Visible = false;
+            ComboBox comboDeviceType = (ComboBox)ControlGet("ComboDeviceType");
+            comboDeviceType.Visible = false;
             
         }
 
@@ -349,10 +349,10 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         /// &amp; 7 = 3, which maps to "SER_003.sdf"; 1 and 2 map to fixed names. Each call also
         /// resets FileName and path and builds a new SignalName dialog.
         /// </summary>
-        bool DoesSignalFileExist(ushort usSeries)
+        bool DoesSignalFileExist(ushort usModel)
         {
-            ushort usCalc = (ushort)((usSeries >> 4) & 0x0007);
-            switch (usCalc)
+            ushort usSeriesIndex = (ushort)((usModel >> 4) & 0x0007);
+            switch (usSeriesIndex)
             {
                 case 1:
                     FileName = "KG.sdf";
@@ -363,7 +363,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
                     SignalNameForm = new SignalName(this);
                     break;
                 default:
-                    FileName = String.Format("SER_{0:d3}.sdf", usCalc);
+                    FileName = String.Format("SER_{0:d3}.sdf", usSeriesIndex);
                     SignalNameForm = new SignalName(this);
                     break;
 

@@ -9,14 +9,14 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 {
     /// <summary>
     /// Modal list of signal lines read from the model's signal file. Picking one writes its address
-    /// into controls1.strAddress.
+    /// into deviceControl.strAddress.
     /// </summary>
     public class SignalName : System.Windows.Forms.Form
     {
         #region Private Fields
         string oldstrAddress;
 
-        RALDETRO_MODS_DeviceControl controls1 = new RALDETRO_MODS_DeviceControl();
+        RALDETRO_MODS_DeviceControl deviceControl = new RALDETRO_MODS_DeviceControl();
         private System.Resources.ResourceManager m_resxString;
         private bool bPaint;
         private System.Windows.Forms.ListBox lbSignalName;
@@ -35,15 +35,15 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         #endregion
 
         #region Constructor and Destructor
-        public SignalName(RALDETRO_MODS_DeviceControl controls2)
+        public SignalName(RALDETRO_MODS_DeviceControl deviceControl)
         {
             //
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            controls1 = controls2;
+            this.deviceControl = deviceControl;
             // Kept so that cancel can restore the address as it was when the dialog was built.
-            this.oldstrAddress = controls1.strAddress;
+            this.oldstrAddress = deviceControl.strAddress;
             string strResource = string.Format("{0}{1}", this.GetType().Namespace, ".RALDETRO_MODS_String");
             this.m_resxString = new System.Resources.ResourceManager(strResource, System.Reflection.Assembly.GetExecutingAssembly());
             ControlInitialize();
@@ -255,13 +255,13 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 
             try
             {
-                System.IO.StreamReader oFile = System.IO.File.OpenText(controls1.path);
+                System.IO.StreamReader oFile = System.IO.File.OpenText(deviceControl.path);
                 
                 string strLine;
                 string strStartName = null;
                 string strEndName = null;
                 // Bit devices read a separate section whose markers end in "-B".
-                if (controls1.BitFlag)
+                if (deviceControl.BitFlag)
                 {
                     strStartName = "[SigData]-B";
                     strEndName = "[SigDataEnd]-B";
@@ -296,10 +296,10 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 
                 // Preselects the current address. A bit address that is not found is retried with
                 // only its word part before the comma; otherwise the first item is selected.
-                string strTmp = controls1.strAddress;
+                string strTmp = deviceControl.strAddress;
                 if (!SearchIdentifer(strTmp, true))
                 {
-                    if (controls1.BitFlag)
+                    if (deviceControl.BitFlag)
                     {
                         int position = strTmp.IndexOf(",");
                         if (position != -1)
@@ -341,7 +341,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
             }
             string longstr = lbSignalName.SelectedItem.ToString();
             string str = longstr.Substring(0, 5);
-            if (controls1.BitFlag)
+            if (deviceControl.BitFlag)
             {
                 if (longstr.Substring(5, 1)==",")
                 {
@@ -352,11 +352,11 @@ namespace ComSystem.Drivers.RALDETRO_MODS
                     str = str + ",00";
                 }
             }
-            controls1.strAddress = str;
+            deviceControl.strAddress = str;
             // Repainting right away lets the device control's Paint handler copy strAddress into
             // its text box while SignalFlag is still set.
-            controls1.Invalidate();
-            controls1.Update();
+            deviceControl.Invalidate();
+            deviceControl.Update();
         }
 
         private void btSelect_Click(object sender, System.EventArgs e)
@@ -396,9 +396,9 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         {
             // Restores and repaints before clearing the flag, so the old address reaches the text
             // box.
-            controls1.strAddress = oldstrAddress;
-            controls1.Invalidate();
-            controls1.Update();
+            deviceControl.strAddress = oldstrAddress;
+            deviceControl.Invalidate();
+            deviceControl.Update();
             RALDETRO_MODS_DeviceControl.SignalFlag = false;
             this.Close();
         }
