@@ -179,11 +179,9 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 
             try
             {
-                object value = this.m_api["dev,model"];
-          
                 // This local shadows the usModelSeries field; the model comes from m_api each
                 // time.
-                ushort usModelSeries = Convert.ToUInt16(value);
+                ushort usModelSeries = Convert.ToUInt16(this.m_api["dev,model"]);
 
                 TextBox edit = (TextBox)ControlGet("EditAddress");
 
@@ -234,7 +232,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
                         if (this.Group != "guidsystemdevice" || this.m_api.IsSystemDeviceItem(item))
                         {
                             this.m_api.DeviceItemToString(usModelSeries, item, ref strAddress, isbit);
-                            edit.Text = strAddress.Substring(0);
+                            edit.Text = strAddress;
                             return 0;
                         }
                     }

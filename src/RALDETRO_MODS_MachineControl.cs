@@ -306,7 +306,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 			else{
 				// セーブ方向以外はバックアップを取っておく
 				oldDevString = (string)m_api["dev,address"];
-				oldDevModel = (object)m_api["dev,model"];
+				oldDevModel = m_api["dev,model"];
 			}
 
 			SetSlaveAddress( bSave );
@@ -344,20 +344,20 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 			{
 				uiPlcModel = 0;
 
-				uiPlcModel &= (uint)0xed;
-				uiPlcModel |= (uint)8;			// 上位シリーズ通信
+				uiPlcModel &= 0xed;
+				uiPlcModel |= 8;			// 上位シリーズ通信
 
 				// シリーズ
 				uint series;
 				// No selection (-1) or an index above 7 falls back to 0, which keeps the value
 				// within the 3-bit field at shift 4.
-				if( 0 <= (int)cbSeries.SelectedIndex && (int)cbSeries.SelectedIndex <= 7 )	{
+				if( 0 <= cbSeries.SelectedIndex && cbSeries.SelectedIndex <= 7 )	{
 					series = (uint)cbSeries.SelectedIndex;
 				}
 				else{
 					series = 0;
 				}
-				uiPlcModel |= (uint)(series << 4);
+				uiPlcModel |= series << 4;
 				
 				// 50ms モード
 				int Mode50ms = 0;
@@ -395,7 +395,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 				// one byte is saved again from the page. Null or non-numeric text lands in the
 				// catch and leaves 0.
 				uiPlcModel = UInt32.Parse( strDefModel );
-				if( uiPlcModel > 0xff || ( uiPlcModel & (uint)0x70 ) >> 4 > 7 )
+				if( uiPlcModel > 0xff || ( uiPlcModel & 0x70 ) >> 4 > 7 )
 				{
 					SetPlcModel( true );
 					uiPlcModel = UInt32.Parse( DDX_PlcModel( bSave,String.Format( "[node],{0}", "model" ), uiPlcModel.ToString() ) );
@@ -430,11 +430,8 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 				// directly.
 				if( null == m_api[strPropertyName] )
 				{
-					string strRet = null;
-
 					m_api[strPropertyName] = GetDefaultProperty( strPropertyName );
-					strRet = (string)m_api[strPropertyName];
-					return strRet;
+					return (string)m_api[strPropertyName];
 				}
 				if( null == m_api[strPropertyName] )
 				{

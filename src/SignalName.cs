@@ -371,9 +371,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
         {
             if (tbSearch.Text.Length != 0)
             {
-                bool bResult;
-                bResult = SearchIdentifer(tbSearch.Text, false);
-                if (!bResult)
+                if (!SearchIdentifer(tbSearch.Text, false))
                 {
                     MessageBox.Show(this,
                         m_resxString.GetString("SearchNone"),
@@ -459,8 +457,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
                     strTmpTx = strTmpTx.ToUpper();
                     strKeyWord = strKeyWord.ToUpper();
 
-                    int tempPos = strTmpTx.IndexOf(strKeyWord);
-                    if (tempPos != -1)
+                    if (strTmpTx.IndexOf(strKeyWord) != -1)
                     {
                         lbSignalName.SetSelected(iSearchPos, true);
                         lbSignalName.SelectedIndex = iSearchPos;
