@@ -77,7 +77,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 			m_ControllerSeriesCount++;
 
 			for ( RALDETRO_MOD_ControllerSeries series = RALDETRO_MOD_ControllerSeries.RALDETRO_MOD_SERIES_4;
-				(int)series <= 7;
+				series <= RALDETRO_MOD_ControllerSeries.RALDETRO_MOD_MAX_SERIES;
 				 series ++)
 			{
 				string sdf_path = path + string.Format("SER_{0:d3}.sdf", (int)series );
@@ -351,7 +351,7 @@ namespace ComSystem.Drivers.RALDETRO_MODS
 				uint series;
 				// No selection (-1) or an index above 7 falls back to 0, which keeps the value
 				// within the 3-bit field at shift 4.
-				if( 0 <= cbSeries.SelectedIndex && cbSeries.SelectedIndex <= 7 )	{
+				if( 0 <= cbSeries.SelectedIndex && cbSeries.SelectedIndex <= (int)RALDETRO_MOD_ControllerSeries.RALDETRO_MOD_MAX_SERIES )	{
 					series = (uint)cbSeries.SelectedIndex;
 				}
 				else{
